@@ -16,6 +16,7 @@ public partial class RMScript : RandomMap
         string prefix = "UtilsCA_CAMPA_";
         string deployOption = "true";
         string factoryLoc = null;
+        int loopTrigger = -1;
         int moveTrigger = -1;
         int spawnTrigger = -1;
         int spawnArmy = -1;
@@ -68,15 +69,15 @@ public partial class RMScript : RandomMap
                 // The loop trigger re-sends the deploy army to the target every 19 seconds, so
                 // units that stop or get pulled away are pushed on again; this variant has a fixed
                 // period, not a parameter.
-                CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
+                loopTrigger = CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_LOOP", false, false, true);
                 TriggerCondition_Timer(19f);
                 TriggerEffect_ArmyMove(playerID, deployArmy, strTargetLoc, "true");
             }
 
             // The move trigger starts inactive and runs only when the spawn trigger fires it, so
-            // each newly deployed unit is sent toward the target.
+            // each newly deployed unit is sent toward the target; it also starts the loop trigger.
             moveTrigger = CreateTrigger(prefix + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
-            TriggerEffect_ArmyMove(playerID, deployArmy, strTargetLoc, "true");
+            TriggerEffect_ArmyMove(playerID, deployArmy, strTargetLoc, "true", loopTrigger);
         }
 
         // All conditions added before the next CreateTrigger belong to this spawn trigger, so
@@ -93,10 +94,9 @@ public partial class RMScript : RandomMap
 
         if (MaintainCount > 0)
         {
-            // Here the cap uses "<=", so up to MaintainCount + 1 deploy units can exist; the
-            // location variant uses "<" and caps at MaintainCount. With a count of 5, this allows
-            // 6 and the other allows 5.
-            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+            // The cap uses "<", as the location variant does, so at most MaintainCount deploy
+            // units exist.
+            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
         }
 
         if (!string.IsNullOrEmpty(strReqQuestVar))
