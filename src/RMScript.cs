@@ -108,7 +108,7 @@ public partial class RMScript : RandomMap
 
         // The population limit of 180 and a global ATTACK_COMPLETE flag gate every camp, so
         // setting that flag halts all spawning at once.
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
         TriggerEffect_ArmyDeploy(playerID, deployArmy, strDeployUnit, factoryLoc, 1, deployOption);
 
@@ -235,7 +235,7 @@ public partial class RMScript : RandomMap
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
         }
 
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
         TriggerEffect_ArmyDeploy(playerID, deployArmy, strDeployUnit, factoryLoc, 1, deployOption);
 
