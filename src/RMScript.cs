@@ -309,11 +309,10 @@ public partial class RMScript : RandomMap
         startGrouping3.PlaceAtLoc(1, startLoc3.X, startLoc3.Z, 1);
 
         int ageTechID = UtilsCH_GetAgeTechID(1, 3);
-        // This trigger runs once at start and sets the age tech and tech 1600 to status 2,
-        // matching m_TechStatusActive.
+        // This trigger runs once at start and makes the age tech and tech 1600 active.
         CreateTrigger("P1_SetAge", true, true);
-        TriggerEffect_SetTechStatus(1, ageTechID, 2);
-        TriggerEffect_SetTechStatus(1, 1600, 2);
+        TriggerEffect_SetTechStatus(1, ageTechID, m_TechStatusActive);
+        TriggerEffect_SetTechStatus(1, 1600, m_TechStatusActive);
 
         // questTargetsClass also serves as the spawner class for every camp, so enemy factories
         // share a class with the quest targets.
