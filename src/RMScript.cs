@@ -437,12 +437,12 @@ public partial class RMScript : RandomMap
 
     private float XLoc(int locationX)
     {
-        return RandomMap.XMetersToFraction((float)locationX);
+        return RandomMap.XMetersToFraction(locationX);
     }
 
     private float ZLoc(int locationZ)
     {
-        return RandomMap.ZMetersToFraction((float)locationZ);
+        return RandomMap.ZMetersToFraction(locationZ);
     }
 
     public Dictionary<string, TerrainData> terrainList = new Dictionary<string, TerrainData>();
